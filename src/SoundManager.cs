@@ -31,9 +31,8 @@ public class SoundManager : MonoBehaviour
 	/// Sets the volume of the music.
 	/// </summary>
 	public void SetMusicVolume() {
-		// The music always plays at VOLUME_1 when enabled; VOLUME_MUSIC_BG is not used here.
 		if (mData.isBgOn) {
-			music.volume = VOLUME_1; 
+			music.volume = VOLUME_MUSIC_BG; 
 		} else {
 			music.volume = 0; 
 		}
