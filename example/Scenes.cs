@@ -135,6 +135,7 @@ public static class Scenes
 			win.emptyStars.Add (Make ("WinPanel/StarEmpty" + i, false));
 			win.fillStars.Add (Make ("WinPanel/StarFilled" + i, false));
 		}
+		map.winPanel = win;
 	}
 
 	private static GameObject Digits(string name, int slots, List<Sprite> numbers) {

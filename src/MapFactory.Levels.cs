@@ -22,6 +22,7 @@ public partial class MapFactory : MonoBehaviour
 	public GameObject doorOpen;
 	public GameObject doorClose;
 	public GameObject actor;
+	public WinPanelModel winPanel;
 
 	//--- Data
 	private PersistanceModel mData;

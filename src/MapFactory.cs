@@ -194,7 +194,28 @@ public partial class MapFactory : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {	
-		
+		// A key or the open door is reached when the actor stands within half a cell of it.
+		if (GameController.GAME_STATE == GameController.GameState.Start) {
+			for (int i = 0; i < mMaxKey; i++) {
+				if (keyObjects [i].activeSelf && isReached (keyObjects [i].transform.position)) {
+					keyObjects [i].SetActive (false);
+					GotKey (i);
+				}
+			}
+
+			if (doorOpen.activeSelf && isReached (mFinish)) {
+				GameController.GAME_STATE = GameController.GameState.End;
+				winPanel.UiWin (mCountDown);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Whether the actor stands within half a cell of the target.
+	/// </summary>
+	private bool isReached(Vector2 target) {
+		Vector2 position = actor.transform.position;
+		return Mathf.Abs (position.x - target.x) < mCellSize.x / 2 && Mathf.Abs (position.y - target.y) < mCellSize.y / 2;
 	}
 
 	void FixedUpdate(){

@@ -79,17 +79,48 @@ public class NewActorModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Move the specified direction.
+	/// Move the specified direction: 0 up, 1 right, 2 down, 3 left.
 	/// </summary>
 	/// <param name="direction">Direction.</param>
 	public void Move(int direction) {
+		Vector3 scale = actor.localScale;
+
+		// Left and right face the sprite the same way the joystick does.
+		switch (direction) {
+		case 0:
+			mMoveY = 1;
+			break;
+		case 1:
+			mMoveX = 1;
+			scale.x = 1;
+			actor.localScale = scale;
+			break;
+		case 2:
+			mMoveY = -1;
+			break;
+		case 3:
+			mMoveX = -1;
+			scale.x = -1;
+			actor.localScale = scale;
+			break;
+		}
+
+		mCurrentV.Set (mMoveX, mMoveY);
 	}
 	
 	/// <summary>
-	/// Uns the move.
+	/// Uns the move of the specified direction: 0 up, 1 right, 2 down, 3 left.
 	/// </summary>
 	/// <param name="direction">Direction.</param>
 	public void UnMove(int direction) {
+		// Up and down share the vertical axis, right and left the horizontal one.
+		if (direction % 2 == 0) {
+			mMoveY = 0;
+		} else {
+			mMoveX = 0;
+		}
+
+		mCurrentV.Set (mMoveX, mMoveY);
 	}
 
 	/// <summary>

@@ -45,6 +45,14 @@ public static class Scene
 		Player.Frame (0.02f);
 	}
 
+	/// <summary>
+	/// The host's walk: the actor stands at the position, then one frame.
+	/// </summary>
+	public static void Walk(Vector3 position) {
+		Get<Transform> ("Actor").position = position;
+		Player.Frame (0.02f);
+	}
+
 	public static bool Shown(string name) {
 		return GameObject.Find (name) != null;
 	}
