@@ -142,18 +142,21 @@ public static class Program
 		int lines = (int)Math.Round (top - tiles.Min (t => t.transform.position.y)) + 1;
 		char[,] cells = new char[lines, columns];
 
-		List<KeyValuePair<GameObject, char>> marks = tiles.Select (t => new KeyValuePair<GameObject, char> (t, t.name.StartsWith ("Wall") ? '#' : '.')).ToList ();
-		foreach (KeyValuePair<string, char> mark in new Dictionary<string, char> { { "DoorOpen", 'D' }, { "DoorClose", 'd' }, { "Key0", 'K' }, { "Key1", 'K' }, { "Key2", 'K' }, { "Actor", 'A' } }) {
-			GameObject gameObject = GameObject.Find (mark.Key);
-			if (gameObject != null) {
-				marks.Add (new KeyValuePair<GameObject, char> (gameObject, mark.Value));
+		void Put(GameObject gameObject, char mark) {
+			int row = (int)Math.Round (top - gameObject.transform.position.y);
+			int column = (int)Math.Round (gameObject.transform.position.x - left);
+			if (row >= 0 && row < lines && column >= 0 && column < columns) {
+				cells [row, column] = mark;
 			}
 		}
-		foreach (KeyValuePair<GameObject, char> mark in marks) {
-			int row = (int)Math.Round (top - mark.Key.transform.position.y);
-			int column = (int)Math.Round (mark.Key.transform.position.x - left);
-			if (row >= 0 && row < lines && column >= 0 && column < columns) {
-				cells [row, column] = mark.Value;
+		foreach (GameObject tile in tiles) {
+			Put (tile, tile.name.StartsWith ("Wall") ? '#' : '.');
+		}
+		// Later marks cover earlier ones: the actor is drawn last.
+		foreach ((string name, char mark) in new[] { ("DoorOpen", 'D'), ("DoorClose", 'd'), ("Key0", 'K'), ("Key1", 'K'), ("Key2", 'K'), ("Actor", 'A') }) {
+			GameObject gameObject = GameObject.Find (name);
+			if (gameObject != null) {
+				Put (gameObject, mark);
 			}
 		}
 		for (int row = 0; row < lines; row++) {
