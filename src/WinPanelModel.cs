@@ -217,11 +217,11 @@ public class WinPanelModel : MonoBehaviour
 		SoundManager.getInstance ().PlaySFX (1);
 
 		mData.NextLevel (mLevel);
-		// The saved stars replace the old result even when the new one is lower.
-		mData.lvStars [mLevel - 1] = mCurrentStar;
+		// The saved stars and time keep the best result of the level.
+		mData.lvStars [mLevel - 1] = Mathf.Max (mData.lvStars [mLevel - 1], mCurrentStar);
 		mData.lvScores [mLevel - 1] = 1;
 		// The time left is stored in milliseconds, for example 95.5 seconds is stored as 95500.
-		mData.lvTimes [mLevel - 1] = System.Convert.ToInt64 (mResultTime * 1000);
+		mData.lvTimes [mLevel - 1] = System.Math.Max (mData.lvTimes [mLevel - 1], System.Convert.ToInt64 (mResultTime * 1000));
 		mData.Save ();
 
 		MainController.RequestInterstitial ();

@@ -60,6 +60,15 @@ public class PlayTests
 		Assert.StartsWith ("0,1199", PlayerPrefs.GetString ("LvTimes", string.Empty));
 		Assert.True (Scene.Shown ("Level2/StarRight") && Scene.Shown ("Level3/Actor"));
 		Assert.Equal (ads, Advertisement.shown);
+
+		// A worse replay keeps the best stars and time.
+		Scene.Click ("Level2", "CallStagePanel");
+		Scene.Click ("StageDetail", "StartGame");
+		Scene.Click ("WinPanel", "UiWin", 10f);
+		Scene.Wait (5.5f);
+		Scene.Click ("WinPanel", "NextGame");
+		Assert.StartsWith ("0,3,", PlayerPrefs.GetString ("LvStars", string.Empty));
+		Assert.StartsWith ("0,1199", PlayerPrefs.GetString ("LvTimes", string.Empty));
 	}
 
 	[Fact]
