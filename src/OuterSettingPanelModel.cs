@@ -70,6 +70,7 @@ public class OuterSettingPanelModel : MonoBehaviour
 	/// </summary>
 	public void SwitchBGSound() {
 		mData.isBgOn = !mData.isBgOn;
+		mData.Save ();
 		setSoundState ();
 		// The music volume has to be set again after the flag changes; the sfx flag is read each
 		// time a sound plays.
@@ -82,6 +83,7 @@ public class OuterSettingPanelModel : MonoBehaviour
 	/// </summary>
 	public void SwitchSFXSound() {
 		mData.isSfxOn = !mData.isSfxOn;
+		mData.Save ();
 		setSoundState ();
 		// When sfx has just been turned off, this click sound does not play.
 		SoundManager.getInstance ().PlaySFX (1);

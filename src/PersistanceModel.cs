@@ -63,6 +63,8 @@ public class PersistanceModel : ScriptableObject
 		//--- Save scalar
 		PlayerPrefs.SetInt("CurrentLevel", currentLv);
 		PlayerPrefs.SetInt("IsNoAd", isNoAd ? 1 : 0);
+		PlayerPrefs.SetInt("IsBgOn", isBgOn ? 1 : 0);
+		PlayerPrefs.SetInt("IsSfxOn", isSfxOn ? 1 : 0);
 
 		//--- Save Array
 		int count = 0;
@@ -103,6 +105,8 @@ public class PersistanceModel : ScriptableObject
 		currentLv = PlayerPrefs.GetInt ("CurrentLevel", 1);
 		// Only a stored value of 1 counts as true.
 		isNoAd = PlayerPrefs.GetInt ("IsNoAd", 0) == 1;
+		isBgOn = PlayerPrefs.GetInt ("IsBgOn", 1) == 1;
+		isSfxOn = PlayerPrefs.GetInt ("IsSfxOn", 1) == 1;
 
 		//--- Load Array
 		string sLvStars = PlayerPrefs.GetString ("LvStars", string.Empty);

@@ -126,6 +126,7 @@ public class SettingPanelModel : MonoBehaviour
 	/// </summary>
 	public void SwitchBGSound() {
 		mData.isBgOn = !mData.isBgOn;
+		mData.Save ();
 		setSoundState ();
 		// The music volume has to be set again after the flag changes.
 		SoundManager.getInstance ().SetMusicVolume ();
@@ -137,6 +138,7 @@ public class SettingPanelModel : MonoBehaviour
 	/// </summary>
 	public void SwitchSFXSound() {
 		mData.isSfxOn = !mData.isSfxOn;
+		mData.Save ();
 		// When sfx has just been turned off, this click sound does not play.
 		setSoundState ();
 		SoundManager.getInstance ().PlaySFX (1);

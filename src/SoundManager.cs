@@ -73,6 +73,7 @@ public class SoundManager : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		mData = MainController.Data;
+		SetMusicVolume ();
 	}
 	
 	// Update is called once per frame

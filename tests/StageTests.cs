@@ -92,5 +92,15 @@ public class StageTests
 		Scene.Click (panel, "CloseUiSetting");
 		Assert.Equal (played, Scene.Played ().Count);
 		Assert.True (Scene.Shown (panel + "/SfxOff") && !Scene.Shown (panel + "/SfxOn"));
+
+		// The switches last over a restart.
+		Scene.Click (panel, "UiSetting");
+		Scene.Click (panel, "SwitchBGSound");
+		PersistanceModel saved = ScriptableObject.CreateInstance<PersistanceModel> ();
+		saved.Load ();
+		Scene.Open (saved);
+		Scene.Click ("OuterSetting", "UiSetting");
+		Assert.True (Scene.Shown ("OuterSetting/BgOff") && Scene.Shown ("OuterSetting/SfxOff"));
+		Assert.Equal (0, SoundManager.getInstance ().music.volume);
 	}
 }
