@@ -72,8 +72,8 @@ public partial class MapFactory : MonoBehaviour
 		int w = mMap.GetLength(0);
 		int h = mMap.GetLength(1);
 
-		float realWidth = w *mCellSize.x;
-		float realHeight = h * mCellSize.y;
+		float realWidth = h *mCellSize.x;
+		float realHeight = w * mCellSize.y;
 
 		// The rect's x and y hold the centre of the top-left cell, so that the whole map is
 		// centred on the origin.
@@ -220,7 +220,7 @@ public partial class MapFactory : MonoBehaviour
 
 	void FixedUpdate(){
 		if (GameController.GAME_STATE == GameController.GameState.Start) {
-			mCountDown -= Time.deltaTime;
+			mCountDown = Mathf.Max (mCountDown - Time.deltaTime, 0);
 			runTimer ();
 
 			// TimeUp is sent again on every physics step while the state stays Start and the time

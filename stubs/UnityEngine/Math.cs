@@ -84,6 +84,7 @@ namespace UnityEngine
 		public static float Floor(float f) { return (float)System.Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
 		public static float Abs(float f) { return System.Math.Abs(f); }
+		public static float Max(float a, float b) { return System.Math.Max(a, b); }
 		public static int Max(int a, int b) { return System.Math.Max(a, b); }
 	}
 
