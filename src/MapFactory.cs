@@ -69,23 +69,22 @@ public partial class MapFactory : MonoBehaviour
 	private void GetMap() {
 		// Levels are 1-based, so level N uses list entry N-1, and mLevel must be at least 1.
 		mMap = mMaps[mLevel-1];
-		int w = mMap.GetLength(0);
-		int h = mMap.GetLength(1);
+		int rows = mMap.GetLength(0);
+		int columns = mMap.GetLength(1);
 
-		float realWidth = h *mCellSize.x;
-		float realHeight = w * mCellSize.y;
+		float realWidth = columns *mCellSize.x;
+		float realHeight = rows * mCellSize.y;
 
 		// The rect's x and y hold the centre of the top-left cell, so that the whole map is
 		// centred on the origin.
 		mRectMap.Set(((realWidth/2) - mCellSize.x/2) * -1, realHeight/2 - mCellSize.y/2, realWidth, realHeight);
 
-		for (int y = 0; y < h; y++) {
-			for (int x = 0; x < w; x++) {
+		for (int column = 0; column < columns; column++) {
+			for (int row = 0; row < rows; row++) {
 
-				int value = mMap[x, y];
-				// The first array index steps down the screen and the second steps right, so
-				// mMap[x, y] is drawn at column y and row x.
-				Vector3 pos = new Vector3(mRectMap.x + mCellSize.x * y, mRectMap.y - mCellSize.y * x, 0);
+				int value = mMap[row, column];
+				// The row steps down the screen and the column steps right.
+				Vector3 pos = new Vector3(mRectMap.x + mCellSize.x * column, mRectMap.y - mCellSize.y * row, 0);
 				
 				if (value == 0) { //Floor
 					GameObject floor = null;
@@ -114,13 +113,13 @@ public partial class MapFactory : MonoBehaviour
 
 
 		// Key positions store the column first, then the row, which is the reverse of the map
-		// index order above; keyObjects must have at least as many entries as the rows of Objects.
+		// index order above; keyObjects must have at least as many entries as the rows of objects.
 		mMaxKey = mKeys [mLevel - 1];
 		if (mMaxKey > 0) {
-			int[,] Objects = mKeyObjects [mLevel - 1];
-			int nKeys = Objects.GetLength (0);
+			int[,] objects = mKeyObjects [mLevel - 1];
+			int nKeys = objects.GetLength (0);
 			for (int i = 0; i < nKeys; i++) {
-				Vector3 keyPos = new Vector3 (mRectMap.x + Objects [i, 0] * mCellSize.x, mRectMap.y - Objects [i, 1] * mCellSize.y, 0);
+				Vector3 keyPos = new Vector3 (mRectMap.x + objects [i, 0] * mCellSize.x, mRectMap.y - objects [i, 1] * mCellSize.y, 0);
 				keyObjects [i].transform.position = keyPos;
 			}
 		}
