@@ -136,8 +136,8 @@ public partial class MapFactory : MonoBehaviour
 	/// <summary>
 	/// Checks the door.
 	/// </summary>
-	/// <param name="isFistTime">If set to <c>true</c> is fist time.</param>
-	private void CheckDoor(bool isFistTime) {
+	/// <param name="isFirstTime">If set to <c>true</c> is first time.</param>
+	private void CheckDoor(bool isFirstTime) {
 
 		// The door opens only when the collected count equals this level's key count; a level with
 		// zero keys starts with the door open.
@@ -146,7 +146,7 @@ public partial class MapFactory : MonoBehaviour
 			doorClose.SetActive(false);
 
 			// The sound plays only when a key opens the door, not on the setup call from Start.
-			if (!isFistTime) {
+			if (!isFirstTime) {
 				SoundManager.getInstance().PlaySFX(3);
 			}
 		} else {
