@@ -117,8 +117,8 @@ public class WinPanelModel : MonoBehaviour
 				
 				if (mTimer > 0.8f) {
 
-					float min = Mathf.Floor (mResultTime / 60);
-					float sec = (Mathf.Floor (mResultTime % 60));
+					float min = Mathf.Floor (mResultTime / ONE_MIN);
+					float sec = (Mathf.Floor (mResultTime % ONE_MIN));
 					
 					txtTime.text = string.Format(TXT_TIMER, min,sec);
 
